@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ReturnTitleScript : MonoBehaviour
+{
+	public void ReturnToTitleScreen() {
+		Application.Quit();
+	}
+}
