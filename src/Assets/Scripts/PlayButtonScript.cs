@@ -19,5 +19,6 @@ public class PlayButtonScript : MonoBehaviour
         Debug.Log("JUST WORK");
         CubeMover.movable = true;
         SceneManager.LoadSceneAsync("GameScene");
+        SceneManager.LoadSceneAsync("LoadingScene", LoadSceneMode.Additive);
     }
 }
