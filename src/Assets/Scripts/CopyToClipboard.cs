@@ -39,7 +39,7 @@ public class CopyToClipboard : MonoBehaviour
         for (int i = 0; i < codes.Count; i++)
         {
             string cmd = (string)codes[i];
-            File.WriteAllBytes(text + "\\" + i + ".scad", System.Text.Encoding.UTF8.GetBytes(cmd));
+            File.WriteAllBytes(Path.Combine(text, i + ".scad"), System.Text.Encoding.UTF8.GetBytes(cmd));
         }
         GameObject.FindGameObjectWithTag("StatusText").GetComponent<TextMeshProUGUI>().text = "Status: Saved";
     }
