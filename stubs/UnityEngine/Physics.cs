@@ -71,8 +71,9 @@ namespace UnityEngine
             foreach (Collider collider in Colliders().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0))
             {
                 Transform box = collider.transform;
-                Vector3 origin = Vector3.Scale(Quaternion.Inverse(box.rotation) * (ray.origin - box.position), box.lossyScale.inverse);
-                Vector3 direction = Vector3.Scale(Quaternion.Inverse(box.rotation) * ray.direction, box.lossyScale.inverse);
+                Quaternion back = Quaternion.Inverse(box.rotation);
+                Vector3 origin = Vector3.Scale(back * (ray.origin - box.position), box.lossyScale.inverse);
+                Vector3 direction = Vector3.Scale(back * ray.direction, box.lossyScale.inverse);
                 float near = 0, far = maxDistance;
                 for (int axis = 0; axis < 3; axis++)
                 {
@@ -93,12 +94,14 @@ namespace UnityEngine
         internal static void Step()
         {
             Collider[] colliders = Colliders().ToArray();
+            Vector3[] centres = colliders.Select(collider => collider.transform.position).ToArray();
+            Vector3[] reaches = colliders.Select(collider => Reach(collider.transform)).ToArray();
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Length; i++)
             {
                 for (int j = i + 1; j < colliders.Length; j++)
                 {
-                    if (Overlap(colliders[i], colliders[j]))
+                    if (Overlap(centres[i] - centres[j], reaches[i] + reaches[j]))
                     {
                         now.Add((colliders[i], colliders[j]));
                     }
@@ -120,13 +123,12 @@ namespace UnityEngine
             return Object.FindObjectsOfType<Collider>().Where(collider => collider.enabled);
         }
 
-        // Faces that only touch don't count.
-        private static bool Overlap(Collider a, Collider b)
+        // Two boxes whose centres are that far apart and that reach that far together; faces that only touch don't count.
+        private static bool Overlap(Vector3 distance, Vector3 reach)
         {
-            Vector3 distance = a.transform.position - b.transform.position, reachA = Reach(a.transform), reachB = Reach(b.transform);
             for (int axis = 0; axis < 3; axis++)
             {
-                if (Math.Abs(distance[axis]) >= reachA[axis] + reachB[axis] - 1E-04f)
+                if (Math.Abs(distance[axis]) >= reach[axis] - 1E-04f)
                 {
                     return false;
                 }
