@@ -20,6 +20,8 @@ public class GameTests
         }
     }
 
+    private static Vector3[] Cells(GameObject piece) => Enumerable.Range(0, piece.transform.childCount).Select(i => piece.transform.GetChild(i).localPosition).ToArray();
+
     private static bool Loaded(string scene) => SceneManager.GetSceneByName(scene).isLoaded;
 
     private static int Active<T>() where T : Component => Object.FindObjectsOfType<T>().Length;
@@ -50,7 +52,7 @@ public class GameTests
         Vector3[] cells = Pieces.SelectMany((piece, id) =>
         {
             Assert.Equal(new Vector3(id * 5, 0, 0), piece.transform.position);
-            return Enumerable.Range(0, piece.transform.childCount).Select(i => piece.transform.GetChild(i).localPosition);
+            return Cells(piece);
         }).ToArray();
         Assert.Equal(27, cells.Distinct().Count());
         Assert.All(cells, cell => Assert.True(new[] { cell.x, cell.y, cell.z }.All(c => c == 0 || c == 1 || c == 2)));
@@ -220,7 +222,7 @@ public class GameTests
         Assert.Equal(Pieces.Length, Directory.GetFiles(folder).Length);
         for (int id = 0; id < Pieces.Length; id++)
         {
-            Vector3[] cells = Enumerable.Range(0, Pieces[id].transform.childCount).Select(i => Pieces[id].transform.GetChild(i).localPosition).ToArray();
+            Vector3[] cells = Cells(Pieces[id]);
             string expected = string.Concat(cells.Select((cell, i) => Cube(cell * 10) + Cube((cell + cells[System.Math.Max(i - 1, 0)]) / 2f * 10)));
             Assert.Equal(expected, File.ReadAllText(Path.Combine(folder, id + ".scad")));
         }
