@@ -248,18 +248,17 @@ public class GameTests
     }
 
     [Fact]
-    public void QuitFromHomePauseAndWin()
+    public void QuitFromHomeAndBackToTitleFromPauseAndWin()
     {
         Host.Start();
         Do("click QuitGame");
         Assert.True(Application.quitRequested);
         Play();
         Do("click OpenPauseMenu", "click ReturnToTitleScreen");
-        Assert.True(Application.quitRequested);
-        Host.Start();
+        Assert.True(Loaded("HomeScene") && !Loaded("GameScene") && !Application.quitRequested);
         SceneManager.LoadScene("WinScene");
         Do("wait 0.02", "click BackToTitleScreen");
-        Assert.True(Application.quitRequested);
+        Assert.True(Loaded("HomeScene") && !Loaded("WinScene") && !Application.quitRequested);
     }
 
     [Fact]

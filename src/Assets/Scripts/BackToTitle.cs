@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 public class BackToTitle : MonoBehaviour {
 	// Start is called before the first frame update
@@ -11,6 +12,6 @@ public class BackToTitle : MonoBehaviour {
 
 	}
 	public void BackToTitleScreen() {
-		Application.Quit();
+		SceneManager.LoadScene("HomeScene");
 	}
 }

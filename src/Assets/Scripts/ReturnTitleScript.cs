@@ -1,8 +1,9 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 public class ReturnTitleScript : MonoBehaviour
 {
 	public void ReturnToTitleScreen() {
-		Application.Quit();
+		SceneManager.LoadScene("HomeScene");
 	}
 }
