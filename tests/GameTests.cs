@@ -265,21 +265,27 @@ public class GameTests
     public void RotationFollowsTheMouseTogglesOnQAndTurnsWithTheRightButton()
     {
         Play();
-        GameObject piece = GameObject.CreatePrimitive(PrimitiveType.Cube);
-        piece.tag = "Piece";
-        piece.layer = Scenes.GroundLayer;
-        piece.transform.position = new Vector3(15, 0, 3);
-        Transform held = new GameObject("Held").AddComponent<rotation>().transform;
-        held.GetComponent<rotation>().hitLayers = 1 << Scenes.GroundLayer;
+        rotation[] pieces = new rotation[2];
+        for (int i = 0; i < pieces.Length; i++)
+        {
+            GameObject piece = GameObject.CreatePrimitive(PrimitiveType.Cube);
+            piece.tag = "Piece";
+            piece.layer = Scenes.GroundLayer;
+            pieces[i] = piece.AddComponent<rotation>();
+            pieces[i].hitLayers = 1 << Scenes.GroundLayer;
+        }
         Do("mouse 960 800", "wait 0.05");
+        Transform held = pieces[0].transform;
         Vector3 onGround = held.position;
         Assert.Equal(-0.5f, onGround.y, 3);
-        Do("mouse 960 540", "key Q", "mouse 600 800", "wait 0.05");
+        // Q toggles only the piece under the mouse; the other goes on following it
+        Do("key Q", "mouse 600 800", "wait 0.05");
         Assert.Equal(onGround, held.position);
-        Do("mouse 960 540", "key Q", "key Mouse1", "mouse 600 800", "wait 0.05");
+        Assert.Equal(-0.5f, pieces[1].transform.position.y, 3);
+        Do("mouse 960 800", "key Q", "key Mouse1", "mouse 600 800", "wait 0.05");
         Assert.Equal(onGround, held.position);
         Assert.NotEqual(Quaternion.identity, held.rotation);
-        Do("key Mouse0", "wait 0.05");
+        Do("mouse 1200 800", "key Mouse0", "wait 0.05");
         Assert.NotEqual(onGround, held.position);
     }
 }

@@ -26,7 +26,7 @@ public class rotation : MonoBehaviour
         {
             if ((Physics.Raycast(Camera.main.ScreenPointToRay(mousePos),
                         out var hit, Mathf.Infinity, hitLayers) &&
-                    hit.collider.CompareTag("Piece")) || _rotating)
+                    hit.collider.CompareTag("Piece") && hit.collider.gameObject == gameObject) || _rotating)
             {
                 selected = !selected;
                 Debug.Log("tetst1");
