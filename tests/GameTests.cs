@@ -56,6 +56,12 @@ public class GameTests
         }).ToArray();
         Assert.Equal(27, cells.Distinct().Count());
         Assert.All(cells, cell => Assert.True(new[] { cell.x, cell.y, cell.z }.All(c => c == 0 || c == 1 || c == 2)));
+        // Generator, the first form: each of the 27 cells once, through its dead ends
+        GameObject firstForm = new GameObject("First form");
+        new GameObject("Generator").AddComponent<Generator>().piece1 = firstForm;
+        Do("wait 0.05");
+        Assert.Equal(27, firstForm.transform.childCount);
+        Assert.Equal(27, Cells(firstForm).Distinct().Count());
     }
 
     [Fact]

@@ -20,7 +20,7 @@ public class Generator : MonoBehaviour {
 
 	private Vector3 chooseOne(Vector3[] options) {
 		UnityEngine.Random rnd = new UnityEngine.Random();
-		int ran = UnityEngine.Random.Range(0, options.Length - 1);
+		int ran = UnityEngine.Random.Range(0, options.Length);
 		return options[ran];
 	}
 	private async void newGenerate(int[,,] arr) {
@@ -64,16 +64,20 @@ public class Generator : MonoBehaviour {
 				}
 			}
 			Vector3 newD = current + selected;
+			if (selected.x == -2) {
+				int empty = Array.IndexOf(arr.Cast<int>().ToArray(), -1);
+				newD = new Vector3(empty / 9, empty / 3 % 3, empty % 3);
+			}
 			int newx = (int)newD.x;
 			int newy = (int)newD.y;
 			int newz = (int)newD.z;
 			arr[newx, newy, newz] = pieces;
 			current = newD;
-			plot(arr);
 			if (!hasValue(arr, -1)) {
 				finshed = true;
 			}
 		}
+		plot(arr);
 	}
 
 	private void plot(int[,,] arr) {
