@@ -2,7 +2,6 @@ using System.Linq;
 using System;
 using UnityEngine;
 using System.Threading.Tasks;
-using Cuboid = UnityEngine.Vector3;
 
 public class Generator : MonoBehaviour {
 	private int size;
@@ -19,7 +18,6 @@ public class Generator : MonoBehaviour {
 	}
 
 	private Vector3 chooseOne(Vector3[] options) {
-		UnityEngine.Random rnd = new UnityEngine.Random();
 		int ran = UnityEngine.Random.Range(0, options.Length);
 		return options[ran];
 	}
