@@ -49,13 +49,13 @@ public class NewGenerator : MonoBehaviour
         }
         latestTotal = total;
     }
-    public Vector3 generateValidDirection(Vector3 currentpeice, ArrayList peices, ArrayList currentPeice)
+    public Vector3 generateValidDirection(Vector3 current, ArrayList peices, ArrayList currentPeice)
     {
         ArrayList options = new ArrayList { Vector3.down, Vector3.back, Vector3.forward, Vector3.left, Vector3.right, Vector3.up };
         ArrayList directions = new ArrayList { Vector3.down, Vector3.back, Vector3.forward, Vector3.left, Vector3.right, Vector3.up };
         foreach (Vector3 option in options.Clone() as ArrayList)
         {
-            Vector3 position = currentpeice + option;
+            Vector3 position = current + option;
             if (position.x < 0 || position.y < 0 || position.z < 0 || position.x > 2 || position.y > 2 || position.z > 2)
             {
                 directions.Remove(option);
@@ -64,7 +64,7 @@ public class NewGenerator : MonoBehaviour
         options = (ArrayList)directions.Clone();
         foreach (Vector3 option in options)
         {
-            Vector3 position = currentpeice + option;
+            Vector3 position = current + option;
             foreach (Vector3 place in currentPeice)
             {
                 if (position == place)
@@ -77,7 +77,7 @@ public class NewGenerator : MonoBehaviour
         options = (ArrayList)directions.Clone();
         foreach (Vector3 option in options)
         {
-            Vector3 position = currentpeice + option;
+            Vector3 position = current + option;
             foreach (ArrayList prevpeice in peices)
             {
                 foreach (Vector3 cube in prevpeice)
