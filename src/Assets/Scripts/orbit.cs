@@ -110,7 +110,7 @@ public class orbit : MonoBehaviour
                 (float) (Math.PI / 2),
                 (float) Math.PI,
                 (float) (3 * Math.PI / 2),
-                (float) (2 * (float) Math.PI)
+                2 * (float) Math.PI
             };
             int checkMin = 0;
             for(int i = 1; i <= 4; i++) {
