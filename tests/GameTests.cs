@@ -1,4 +1,4 @@
-// The jobs of the game, played through the example host and its scenes; the engine's world is shared, so no parallel runs.
+// The game, played through the example host and its scenes; the engine's world is shared, so no parallel runs.
 using System.IO;
 using System.Linq;
 using TMPro;
